@@ -32,7 +32,6 @@ public class SemaChe : MonoBehaviour
         if (currentPoint == 0)
         {
             door.Open();
-            return;
         }
         else if (currentPoint == ts.Count - 2 && cumera.IsHide2 == true)
         {

@@ -88,6 +88,24 @@ public class OfficeTests
     }
 
     [Fact]
+    public void SemaCheIsSentBackByHidingElseScreams()
+    {
+        var semache = Get<SemaChe>("semache");
+        Play("wait 10.1");
+        Assert.Equal(1, semache.currentPoint);
+        Assert.Equal(-0.707, semache.transform.rotation.y, 3);
+        Assert.True(Get<door>("semachedoor").IsOpen);
+        Assert.True(Get<AudioSource>("semachedoor").isPlaying);
+        Play("player hideSwitch2", "wait 20");
+        Assert.Equal(0, semache.currentPoint);
+        Assert.False(Get<door>("semachedoor").IsOpen);
+        Play("player hideSwitch2", "wait 30");
+        Assert.Equal(3, semache.currentPoint);
+        Play("wait 10");
+        Assert.True(semache.GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
     public void DoorShutsWhileHeld()
     {
         Play("hold door", "wait 0.02");
