@@ -21,7 +21,7 @@ while ((line = Console.ReadLine()) != null)
 
 public class Office
 {
-    public const float Step = 0.02f;
+    const float Step = 0.02f;
     public readonly Dictionary<string, GameObject> objects = new Dictionary<string, GameObject>();
     readonly HashSet<GameObject> started = new HashSet<GameObject>();
     GameObject held;
