@@ -138,11 +138,12 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value)
         {
-            if (bools.TryGetValue(name, out var old) && old == value)
+            var changed = GetBool(name) != value;
+            bools[name] = value;
+            if (!changed)
             {
                 return;
             }
-            bools[name] = value;
             foreach (var behaviour in states.GetValueOrDefault(name) ?? new List<StateMachineBehaviour>())
             {
                 if (value)
