@@ -56,6 +56,10 @@ public class DIMAS : MonoBehaviour
                 defTime = 0;
             }
         }
+        else
+        {
+            return;
+        }
         if(defTimeR >= TimeToDefend && currentPoint == 3 && Door.IsOpen == false)
         {
             DimasReset();

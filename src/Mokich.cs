@@ -39,6 +39,10 @@ public class Mokich : MonoBehaviour
             }
             defTimeR = Mathf.RoundToInt(defTime);
         }
+        else
+        {
+            return;
+        }
         if (defTimeR >= ttd && currentPoint == 1 && cumera.IsLight == true)
         {
             DimasMove();

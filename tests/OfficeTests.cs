@@ -62,6 +62,13 @@ public class OfficeTests
         Assert.False(dimas.GetComponent<AudioSource>().isPlaying);
         Play("wait 40");
         Assert.True(dimas.GetComponent<AudioSource>().isPlaying);
+        // The shortest draw after the scream is no new move (each would replay it).
+        dimas.MoveTime = 20;
+        for (var i = 0; i < 10; i++)
+        {
+            Play("wait 0.02");
+            Assert.Equal(20, dimas.MoveTime);
+        }
     }
 
     [Fact]
@@ -85,6 +92,11 @@ public class OfficeTests
         Until(() => mokich.currentPoint == 2);
         Play("wait 15");
         Assert.True(mokich.GetComponent<AudioSource>().isPlaying);
+        // Even with the shortest draw, the light no longer sends him back.
+        Play("hold mokich", "wait 0.02");
+        mokich.MoveTime = 5;
+        Play("wait 1", "release");
+        Assert.Equal(2, mokich.currentPoint);
     }
 
     [Fact]
