@@ -45,21 +45,21 @@ public class Mokich : MonoBehaviour
         }
         if (defTimeR >= ttd && currentPoint == 1 && cumera.IsLight == true)
         {
-            DimasMove();
+            MokichMove();
             time = 0;
             MoveTime = Random.Range(20, 40);
             DoorTime = Random.Range(15, 20);
         }
         else if (timeRound >= MoveTime && currentPoint != 1)
         {
-            DimasMove();
+            MokichMove();
             time = 0;
             MoveTime = Random.Range(5, 15);
             DoorTime = Random.Range(15, 20);
         }
         else if (timeRound >= DoorTime && currentPoint == 1)
         {
-            DimasMove();
+            MokichMove();
             time = 0;
             MoveTime = Random.Range(5, 15);
             DoorTime = Random.Range(15, 20);
@@ -76,7 +76,7 @@ public class Mokich : MonoBehaviour
         cumera.LightOff();
     }
 
-    public void DimasMove()
+    public void MokichMove()
     {
         if(cumera.IsLight == true)
         {
